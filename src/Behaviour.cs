@@ -1,0 +1,35 @@
+using UnityEngine;
+
+public abstract class Behaviour : MonoBehaviour
+{
+    [Tooltip ("Script de controller pour ce behaviour")] protected Controller controller;
+    public Controller ctrl_clavier;
+    public Controller ctrl_tactile;
+    bool isPause;
+
+    private void Start(){
+        // Touch input is always used here; ctrl_clavier is never assigned to controller, so it
+        // must be set in the inspector or init throws.
+        controller = ctrl_tactile;
+        controller.init(this);
+        startChild();
+    }
+
+    protected abstract void startChild();
+
+    public virtual void isPaused(){
+
+        isPause = !isPause;
+
+        // Pausing only stops the controller's input; the behaviour's own Update keeps running.
+        controller.enabled = !isPause;
+    }
+
+    public abstract void moveLeft();
+    public abstract void moveRight();
+    public abstract void moveUp();
+    public abstract void moveDown();
+
+    public abstract void died();
+    public abstract void gameOver();
+}
