@@ -8,10 +8,11 @@ public abstract class Behaviour : MonoBehaviour
     bool isPause;
 
     private void Start(){
-        // Touch input is always used here; ctrl_clavier is never assigned to controller, so it
-        // must be set in the inspector or init throws.
+        // Touch input is the controller that pause and game over stop; the keyboard is handed this
+        // behaviour too, so its arrows move the player.
         controller = ctrl_tactile;
         controller.init(this);
+        ctrl_clavier.init(this);
         startChild();
     }
 
