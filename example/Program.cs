@@ -60,7 +60,7 @@ public static class Partie
                 Input.touches.Add(new Touch { phase = TouchPhase.Ended });
                 break;
             case "wait":
-                Jouer((int)Math.Round(float.Parse(mots[1], CultureInfo.InvariantCulture) * 30) - 1);
+                Jouer((int)Math.Round(float.Parse(mots[1], CultureInfo.InvariantCulture) / image) - 1);
                 break;
             case "look":
                 Regarder();
