@@ -71,7 +71,7 @@ public class LevelCreator : MonoBehaviour
     [ContextMenu("add step")]
     private void addStep(){
         // choix aléatoire de l'index du patern à rajouter
-        int index = Random.Range(0, paterns.Count - 1);
+        int index = Random.Range(0, paterns.Count);
         int nbtest = 1;
 
         // Probes forward with wraparound for an unused pattern; if every pattern is in use it
