@@ -30,7 +30,7 @@ public class LevelManager : MonoBehaviour
     [Tooltip("Vitesse de déplacement initial du joueur (0.25 conseillé)")][SerializeField] private float moveSpeed =0.25f;
     [Tooltip("ratio d'acceleration du joueur(1.1 conseillé) ")][SerializeField] private float acceleration = 1.1f;
     [Tooltip("seconde entre chaque accéleration du joueur (5 conseillé)")][SerializeField] private float SpeedDelay;
-    float startSeed,timerSpeed;
+    float startSpeed,timerSpeed;
 
     [Header("UI")]
     [SerializeField, Tooltip("Affichage de la vie du joueur")] private TextMeshProUGUI Life;
@@ -105,7 +105,7 @@ public class LevelManager : MonoBehaviour
     {
         levelM = this;
         //initialisation
-        startSeed = moveSpeed;
+        startSpeed = moveSpeed;
         refreshLife();
         refreshMessage(messageTuto);
         // Takes the creator's list if it already exists; otherwise LevelCreator pushes it through
@@ -214,7 +214,7 @@ public class LevelManager : MonoBehaviour
         player.died();
 
         // Speed returns to its starting value after every death.
-        moveSpeed = startSeed;
+        moveSpeed = startSpeed;
 
     }
 
@@ -228,7 +228,7 @@ public class LevelManager : MonoBehaviour
         // Setting all speed values to 0 keeps the track stopped even if Update runs again.
         moveSpeed = 0;
         acceleration = 0;
-        startSeed = 0;
+        startSpeed = 0;
         isRunning = false;
         isPlayerDead = true;
         player.gameOver();
