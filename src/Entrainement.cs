@@ -38,15 +38,15 @@ public class Entrainement : MonoBehaviour
             int scoreEnr = Global.RecupererMeilleurScore(j.nomScene);
             j.tmp_score.text = $"Meilleur score : {scoreEnr} points";
         }
-        var boj = FindObjectOfType<UIDojoSelector>();
-        var bogo = FindObjectOfType<ScreenFaderSingleton>();
+        var selecteurDojo = FindObjectOfType<UIDojoSelector>();
+        var fonduEcran = FindObjectOfType<ScreenFaderSingleton>();
         // Leftover persistent objects from earlier scenes are removed on arrival here.
-        if (bogo != null){
-            Destroy(bogo.gameObject);
+        if (fonduEcran != null){
+            Destroy(fonduEcran.gameObject);
         }
 
-        if (boj!=null){
-            Destroy(boj.gameObject);
+        if (selecteurDojo!=null){
+            Destroy(selecteurDojo.gameObject);
         }       
     }
 
