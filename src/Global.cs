@@ -29,8 +29,7 @@ public static class Global
     /// </summary>
     public static DateTime ToDate(int j, int M, int a, int h, int m)
     {
-        DateTime returnedDate = new DateTime(a, M, j, h, m, 0);
-        return returnedDate;
+        return new DateTime(a, M, j, h, m, 0);
     }
 
     //----------------------------
@@ -51,18 +50,12 @@ public static class Global
     /// </summary>
     public static bool estEventTermine(string nomEvent)
     {
-        bool valReturn = false;
-        
         // Missing key means not finished; any stored value other than 1 also counts as not
         // finished.
         if (!PlayerPrefs.HasKey(nomEvent + "_end"))
             return false;
 
-        int val = PlayerPrefs.GetInt(nomEvent + "_end");
-
-        valReturn = val == 1;
-
-        return valReturn;
+        return PlayerPrefs.GetInt(nomEvent + "_end") == 1;
     }
 
     public static int RecupererMeilleurScore(string nomEvent)
@@ -71,9 +64,7 @@ public static class Global
         if (!PlayerPrefs.HasKey(nomEvent + "_entrainement"))
             return 0;
 
-        int val = PlayerPrefs.GetInt(nomEvent + "_entrainement");
-
-        return val;
+        return PlayerPrefs.GetInt(nomEvent + "_entrainement");
     }
 
     public static void EnvoyerMeilleurScore(string nomEvent, int newScore)

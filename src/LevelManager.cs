@@ -62,8 +62,7 @@ public class LevelManager : MonoBehaviour
         }
 
         // Shows whole seconds left; with timeToStart 3 and 1.4 s elapsed it shows 2.
-        int timer = timeToStart - (int)(this.timer);
-        TimerUI.text = timer.ToString();
+        TimerUI.text = (timeToStart - (int)timer).ToString();
     }
 
         private void refreshTimer(string s){
