@@ -88,9 +88,9 @@ public class LevelManager : MonoBehaviour
 
 //========================================================================
     [Header("VELVELIO")]
-    public UnityEngine.UI.Button btnPause;
+    public Button btnPause;
     public Image pnlPause;
-    public UnityEngine.UI.Button btnTuto;
+    public Button btnTuto;
     public Image pnlTuto;
 
     public Image imgVie;
@@ -219,7 +219,6 @@ public class LevelManager : MonoBehaviour
 
     public void GameOver(Behaviour player){
 
-        {
         // After sorting ascending the last entry is the best life's score; the list is never empty
         // here because playerDied adds first.
         allScores.Sort();
@@ -237,7 +236,6 @@ public class LevelManager : MonoBehaviour
         pnlEnd.gameObject.SetActive(true);
 
         StartCoroutine(Grossir(tmp_end.gameObject, score));    
-        }
     }
 
     public void Pause(){
